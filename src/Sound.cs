@@ -1,0 +1,11 @@
+using UnityEngine;
+
+[System.Serializable]
+public class Sound
+{
+    public string name;
+    public AudioClip clip;
+    public float volume;
+    public bool loop;
+    public AudioSource source;
+}
