@@ -65,9 +65,11 @@ public class JobTests
     }
 
     [Fact]
-    public void FrameTimeIsDrawn()
+    public void SmoothedFrameTimeIsDrawn()
     {
-        Assert.Contains("label 33.3 ms (30 fps)\n", Run("wait 3", "show"));
+        var output = Run("show", "wait 3", "show");
+        Assert.Contains("label 3.3 ms (300 fps)\n", output);
+        Assert.Contains("label 33.3 ms (30 fps)\n", output);
     }
 
     [Fact]

@@ -15,7 +15,7 @@ public static class SceneManager
     {
         Time.unscaledDeltaTime = seconds;
         Time.deltaTime = seconds * Time.timeScale;
-        ForEachScript(s => s.Send("Start"));
+        ForEachScript(s => s.Begin());
         ForEachScript(s => s.Send("Update"));
         ForEachScript(s => s.RunCoroutines());
         GUI.labels.Clear();

@@ -121,9 +121,13 @@ public class MonoBehaviour : Component
         Send("OnEnable");
     }
 
+    internal void Begin()
+    {
+        if (!started) { started = true; Send("Start"); }
+    }
+
     internal void Send(string message)
     {
-        if (message == "Start") { if (started) return; started = true; }
         Guard(() => GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(this, null));
     }
 
@@ -240,7 +244,7 @@ public struct Vector3
     public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
 }
 
-public struct Quaternion { public float x, y, z, w; }
+public struct Quaternion { }
 
 public struct Color
 {
