@@ -30,8 +30,8 @@ public class ChaptersDescriptionScript : MonoBehaviour
 
     public void OnEnable()
     {
-        primaryWeapon = PlayerPrefs.GetInt("PrimaryWeaponIndex", 0);
-        secondaryWeapon = PlayerPrefs.GetInt("SecondaryWeaponIndex", 0);
+        primaryWeapon = PlayerPrefs.GetInt("PrimaryWeaponIndex", -1);
+        secondaryWeapon = PlayerPrefs.GetInt("SecondaryWeaponIndex", -1);
 
         currentChapter = Constants.selectedChapter - 1;
 

@@ -54,6 +54,8 @@ public class JobTests
         Assert.EndsWith("sprite Weapon11", Shown(output, "PrimaryImage").Single());
         Assert.EndsWith("sprite Weapon3", Shown(output, "SecondaryImage").Single());
         Assert.Contains("text \"You are hired", Shown(output, "Description").Single());
+        // First run: nothing saved yet takes the same default weapon.
+        Assert.EndsWith("sprite Weapon11", Shown(Run("call ChapterDescription SetActive true", "show"), "SecondaryImage").Single());
     }
 
     [Fact]
