@@ -8,7 +8,7 @@ public class AudioManager : MonoBehaviour
     public Sound[] sounds;
     private void Awake()
     {
-        if (!(bool)Instance)
+        if (!Instance)
         {
             Instance = this;
 

@@ -23,7 +23,7 @@ public class EnemyCharacterController : MonoBehaviour
         if (gunObj)
         {
             gunObj.gameObject.SetActive(false);
-            gunInst = Instantiate(gunItem, gunObj.position, gunObj.rotation) as GameObject;
+            gunInst = Instantiate(gunItem, gunObj.position, gunObj.rotation);
         }
     }
 }
