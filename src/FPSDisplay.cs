@@ -3,10 +3,6 @@ using UnityEngine;
 public class FPSDisplay : MonoBehaviour
 {
 
-    public FPSDisplay()
-    {
-
-    }
     float deltaTime = 0.0f;
 
     // Update is called once per frame

@@ -3,10 +3,6 @@ using UnityEngine.SceneManagement;
 
 public class FullPackListner : MonoBehaviour
 {
-    public FullPackListner()
-    {
-
-    }
     // Use this for initialization
     void Start()
     {
