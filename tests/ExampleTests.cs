@@ -5,7 +5,7 @@ using System.Linq;
 using Xunit;
 
 // Each test runs the example as a player would, with a fresh scene and fresh PlayerPrefs.
-public class JobTests
+public class ExampleTests
 {
     static string Run(params string[] commands)
     {
